@@ -52,6 +52,7 @@ public class RoyaleUI : MonoBehaviour, IEndDragHandler, IBeginDragHandler, IDrag
 
 	public void OnEndDrag(PointerEventData data)
 	{
+		int lastIndex = currentIndex;
 		if (Time.realtimeSinceStartup - startDragTime <= minSwipeTime)
 		{
 			if (Mathf.Abs(data.position.x - startPosX) >= minSwipeDistance)
@@ -75,5 +76,7 @@ public class RoyaleUI : MonoBehaviour, IEndDragHandler, IBeginDragHandler, IDrag
 		// skip the move.
 		if (currentIndex > -1 && currentIndex < 3)
 			MoveScreen(currentIndex);
+		else
+			currentIndex = lastIndex;
 	}
 }
