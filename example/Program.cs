@@ -48,7 +48,7 @@ string Call(GameObject o, string method, string[] args)
     return "no such method";
 }
 
-// Each active object, leaving out defaults: position (0, 0, 0), scale (1, 1, 1), colour white.
+// Active objects, leaving out a zero position, a scale of 1 and white.
 void Show(Transform parent, string indent)
 {
     foreach (var o in Engine.Objects.Where(o => o.transform.parent == parent && o.activeInHierarchy))
