@@ -1,4 +1,4 @@
-// Stand-in for Easy Save 2: a binary file a value, through the ES2Type made for its type.
+// Stand-in for Easy Save 2: one binary file per value, written by the ES2Type for its type.
 using System;
 using System.Collections.Generic;
 using System.IO;
