@@ -36,7 +36,7 @@ public class RoyaleMiniButton : InteractiveUI
             Icon.transform.DOKill(true);
             // On release the icon springs past its size with an elastic ease. Inactive buttons
             // ignore press and release.
-            Icon.transform.DOScale(1.1f, 0.8f).SetEase(Ease.OutElastic);
+            Icon.transform.DOScale(1f, 0.8f).SetEase(Ease.OutElastic);
         }
     }
 }

@@ -52,7 +52,6 @@ public class RoyaleUI : MonoBehaviour, IEndDragHandler, IBeginDragHandler, IDrag
 
 	public void OnEndDrag(PointerEventData data)
 	{
-		int lastIndex = currentIndex;
 		if (Time.realtimeSinceStartup - startDragTime <= minSwipeTime)
 		{
 			if (Mathf.Abs(data.position.x - startPosX) >= minSwipeDistance)
@@ -72,11 +71,10 @@ public class RoyaleUI : MonoBehaviour, IEndDragHandler, IBeginDragHandler, IDrag
 		else
 			currentIndex = 1 - Mathf.CeilToInt(screens.localPosition.x / screenSize - 0.5f);
 
-		// Snapping past either edge can give -1 or 3; such drags leave the index unchanged and
-		// skip the move.
+		// Snapping past either edge can give -1 or 3; such drags snap to the nearest edge page.
 		if (currentIndex > -1 && currentIndex < 3)
 			MoveScreen(currentIndex);
 		else
-			currentIndex = lastIndex;
+			MoveScreen(Mathf.Clamp(currentIndex, 0, 2));
 	}
 }

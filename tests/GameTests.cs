@@ -212,18 +212,18 @@ public class GameTests
         tab.isActive = false;
         tab.OnPress();
         Wait(1);
-        Assert.Equal(1.1f, tab.Icon.transform.localScale.x, 2);
+        Assert.Equal(1f, tab.Icon.transform.localScale.x, 2);
     }
 
     [Fact]
     public void PagerSwipesSnapsAndCaps()
     {
-        // Swipes capped at 2, a short drag, a slow one past page 2 ("3") and one to the nearest page.
-        foreach (var (x, hold, page) in new[] { (400, 0, 1), (400, 0, 2), (400, 0, 2), (520, 0, 2), (0, 1.2f, 3), (600, 0, 1), (1000, 1.2f, 0) })
+        // Swipes capped at 2, a short drag, a slow one past page 2 and one to the nearest page.
+        foreach (var (x, hold, page) in new[] { (400, 0, 1), (400, 0, 2), (400, 0, 2), (520, 0, 2), (0, 1.2f, 2), (600, 0, 1), (1000, 1.2f, 0) })
         {
             Drag(Find("Pager"), new(500, 0), new(x, 0), hold);
             Wait(0.6f);
-            Assert.Equal(page < 3 ? 750 * (1 - page) : -1250, Find("Screens").transform.localPosition.x, 1);
+            Assert.Equal(750 * (1 - page), Find("Screens").transform.localPosition.x, 1);
         }
     }
 }
