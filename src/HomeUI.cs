@@ -47,10 +47,9 @@ public class HomeUI : BaseScreenUI
     private void OnSoundToggle(bool isOn)
     {
         Global.Instance.IsSoundOn = isOn;
-        bool cachedIsPlaying = isOn;
         PlayerPrefsX.SetBool("IsSoundOn", isOn);
 
-        if (cachedIsPlaying)
+        if (isOn)
         {
             SoundController.Instance.ContinueMusic();
         }

@@ -21,10 +21,9 @@ public class PauseUI : UISimplePopup
     {
         // This is the same PlayerPrefs key and logic as HomeUI's toggle, so keep both in step.
         Global.Instance.IsSoundOn = isOn;
-        bool cachedIsPlaying = isOn;
         PlayerPrefsX.SetBool("IsSoundOn", isOn);
 
-        if (cachedIsPlaying) {
+        if (isOn) {
             SoundController.Instance.ContinueMusic();
         } else {
             SoundController.Instance.Mute();
