@@ -30,7 +30,7 @@ public class ResultUI : BaseScreenUI
 
         // The title is tinted for a new high score and set back to white otherwise, so an earlier
         // tint doesn't carry over.
-        if (isNewHiScore == true)
+        if (isNewHiScore)
         {
             txtTitle.color = new Color(200f / 255f, 1f, 0f, 1f);
         }
