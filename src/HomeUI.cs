@@ -96,13 +96,13 @@ public class HomeUI : BaseScreenUI
 
         var stats = GameController.Instance.Characters[characterIndex];
         // Stats are shown as differences from character 0, the base character.
-        var hasSpeed = stats.MoveSpeed - GameController.Instance.Characters[0].MoveSpeed;
-        var hasSensitivity = stats.Sensitivity - GameController.Instance.Characters[0].Sensitivity;
+        var speedDifference = stats.MoveSpeed - GameController.Instance.Characters[0].MoveSpeed;
+        var sensitivityDifference = stats.Sensitivity - GameController.Instance.Characters[0].Sensitivity;
 
         // Example: a speed difference of 0.5 gives +20 Speed. A sensitivity difference of 0.9
         // gives (int)(9.5)=9, then integer 9/3=3 Agile.
-        float bonusSpeed = (hasSpeed) * 40;
-        int bonusSens = (int)(0.5f + (hasSensitivity * 10.0f)) / 3;
+        float bonusSpeed = speedDifference * 40;
+        int bonusSens = (int)(0.5f + (sensitivityDifference * 10.0f)) / 3;
 
         // A line is left out when its bonus is zero or less, so the base character shows no stats.
         txtStats.text = (bonusSpeed > 0 ? "+" + bonusSpeed.ToString("0") + " Speed" : string.Empty) 
