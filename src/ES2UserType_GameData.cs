@@ -26,9 +26,9 @@ public class ES2UserType_GameData : ES2Type
         return data;
     }
 
-    public override void Read(ES2Reader reader, object c)
+    public override void Read(ES2Reader reader, object obj)
     {
-        var data = (GameData)c;
+        var data = (GameData)obj;
         data.BestScore = reader.Read<int>();
         data.TotalEnemiesDestroyed = reader.Read<int>();
         data.Crystal = reader.Read<int>();

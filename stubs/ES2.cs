@@ -10,7 +10,7 @@ public abstract class ES2Type(Type type)
     public Type type = type;
     public abstract void Write(object obj, ES2Writer writer);
     public abstract object Read(ES2Reader reader);
-    public abstract void Read(ES2Reader reader, object c);
+    public abstract void Read(ES2Reader reader, object obj);
 }
 
 public class ES2Writer(BinaryWriter writer)
